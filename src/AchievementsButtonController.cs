@@ -1,0 +1,46 @@
+using AssemblyCSharp;
+using Assets.Scripts;
+using GooglePlayGames;
+using System;
+using UnityEngine;
+
+public class AchievementsButtonController : MonoBehaviour
+{
+    void OnMouseDown()
+    {
+        this.GoToAchievements();
+    }
+
+    private void GoToAchievements()
+    {
+        if (!Social.localUser.authenticated)
+        {
+            Social.localUser.Authenticate(new Action<bool>((success) =>
+            {
+                Debug.Log("Social authentication: " + success);
+                if (success)
+                {
+                    this.ShowAchievements();
+                }
+            }));
+        }
+        else
+        {
+            this.ShowAchievements();
+        }
+    }
+
+    private void ShowAchievements()
+    {
+        GlobalData.ReportDefeatedTrollAchievements();
+        
+        if (GlobalData.AndroidBuildType == GlobalData.AndroidBuildTypes.ANDROID)
+        {
+            ((PlayGamesPlatform)Social.Active).ShowAchievementsUI();
+        }
+        else if (GlobalData.AndroidBuildType == GlobalData.AndroidBuildTypes.AMAZON)
+        {
+            ((GameCircleSocial)Social.Active).ShowAchievementsUI();
+        }
+    }
+}

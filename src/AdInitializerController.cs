@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AdInitializerController : MonoBehaviour {
+	void Start ()
+    {          
+        Application.LoadLevel("Climb");
+	}
+}

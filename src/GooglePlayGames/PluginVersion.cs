@@ -1,0 +1,13 @@
+/*
+ * Build number, version text and minimum Google Play services version code for the Play Games
+ * plugin.
+ */
+namespace GooglePlayGames
+{
+	public class PluginVersion
+	{
+		public const int VersionInt = 2306;
+		public const string VersionString = "0.9.02";
+		public const long MinGmsCoreVersionCode = 4452000L;
+	}
+}

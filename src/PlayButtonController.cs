@@ -1,0 +1,10 @@
+using AssemblyCSharp;
+using UnityEngine;
+
+public class PlayButtonController : BaseMonoBehaviour
+{	
+	void OnMouseDown()
+    {
+        this.ChangeLevel("AdInitialize");
+    }
+}

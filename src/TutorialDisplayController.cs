@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TutorialDisplayController : MonoBehaviour {	
+    void Awake()
+    {
+        if (AssemblyCSharp.GlobalData.TutorialDisabled)
+        {
+            Destroy(this.gameObject);
+        }
+    }
+}

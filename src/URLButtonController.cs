@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class URLButtonController : MonoBehaviour
+{
+    protected string Url;
+
+	void OnMouseDown()
+    {
+        Application.OpenURL(this.Url);
+    }
+}
