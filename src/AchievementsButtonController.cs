@@ -34,7 +34,7 @@ public class AchievementsButtonController : MonoBehaviour
     {
         GlobalData.ReportDefeatedTrollAchievements();
         
-        if (GlobalData.AndroidBuildType == GlobalData.AndroidBuildTypes.ANDROID)
+        if (GlobalData.AndroidBuildType == GlobalData.AndroidBuildTypes.GOOGLE_PLAY)
         {
             ((PlayGamesPlatform)Social.Active).ShowAchievementsUI();
         }

@@ -39,7 +39,7 @@ public class LeaderboardButtonController : MonoBehaviour
 
     private void ShowLeaderBoard()
     {
-        if (GlobalData.AndroidBuildType == GlobalData.AndroidBuildTypes.ANDROID)
+        if (GlobalData.AndroidBuildType == GlobalData.AndroidBuildTypes.GOOGLE_PLAY)
         {
             ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(Constants.LEADERBOARD_ID);
         }

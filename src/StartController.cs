@@ -18,7 +18,7 @@ public class StartController : BaseMonoBehaviour
     {
 		Init ();
         // Any other build type activates neither platform and leaves Social.Active as it was.
-        if (GlobalData.AndroidBuildType == GlobalData.AndroidBuildTypes.VANILLA)
+        if (GlobalData.AndroidBuildType == GlobalData.AndroidBuildTypes.GOOGLE_PLAY)
         {
 			PlayGamesPlatform.Activate();
         } 

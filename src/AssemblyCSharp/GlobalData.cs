@@ -120,6 +120,7 @@ namespace AssemblyCSharp
             if (!defeatedTrollNames.Contains(troll.Name))
             {
                 defeatedTrollNames.Add(troll.Name);
+                DefeatedTrolls = defeatedTrollNames.ToArray();
                 NewDefeatedTrolls.Add(troll);
             }
         }

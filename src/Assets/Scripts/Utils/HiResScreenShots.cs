@@ -1,6 +1,6 @@
 /*
- * Saves a screenshot when K is pressed, to a fixed path named with the configured size and the
- * current time. Capture uses factor 2, twice the screen resolution, and resWidth and resHeight
+ * Saves a screenshot when K is pressed or TakeHiResShot was called, to a fixed path named with the
+ * configured size and the current time. Capture uses factor 2, twice the screen resolution, and resWidth and resHeight
  * affect only the name.
  */
 using System;
@@ -30,8 +30,9 @@ namespace Assets.Scripts.Utils
 
         void LateUpdate()
         {
-            if (Input.GetKeyDown("k"))
+            if (takeHiResShot || Input.GetKeyDown("k"))
             {
+                takeHiResShot = false;
                 var filename = ScreenShotName(resWidth, resHeight);
                 Debug.Log("Screenshot captured: " + filename);
                 Application.CaptureScreenshot(filename, 2);

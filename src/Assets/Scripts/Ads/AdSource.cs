@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Ads
+{
+    public enum AdSource
+    {
+        LEADBOLT,
+        ADMOB
+    }
+}
