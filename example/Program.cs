@@ -14,6 +14,18 @@ public static class Program
 
     public static void Main()
     {
+        Register();
+        Application.LoadLevel("Splash");
+        Player.Frame(0);
+        string line;
+        while (!Player.Quitting && (line = Console.ReadLine()) != null)
+        {
+            Run(line.Trim().Split(' ', 2));
+        }
+    }
+
+    public static void Register()
+    {
         Player.Prefab("Prefabs/LeadboltController").AddComponent<LeadboltAdController>();
         var audioSource = Player.Prefab("Prefabs/buttonAudioSource");
         audioSource.AddComponent<AudioSource>();
@@ -24,14 +36,6 @@ public static class Program
         Player.Scene("AdInitialize", () => Make("adinit", 0, 0).AddComponent<AdInitializerController>());
         Player.Scene("Climb", Climb);
         Player.Scene("GameOver", GameOver);
-
-        Application.LoadLevel("Splash");
-        Player.Frame(0);
-        string line;
-        while (!Player.Quitting && (line = Console.ReadLine()) != null)
-        {
-            Run(line.Trim().Split(' ', 2));
-        }
     }
 
     static void Run(string[] command)

@@ -1,6 +1,7 @@
 // Stand-in for the iTween plugin: moves and scales an object over "time" seconds (linear for every
-// ease type), then sends "oncomplete" to "oncompletetarget" with "oncompleteparams". A new move or
-// scale on an object replaces the one it is running. Keys match whatever their case.
+// ease type), then sends "oncomplete" to "oncompletetarget" with "oncompleteparams". A move adds its
+// step each frame, so a parent's own move carries on beneath it. A new move or scale on an object
+// replaces the one it is running. Keys match whatever their case.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -16,7 +17,7 @@ public class iTween : MonoBehaviour
 
     Hashtable args;
     bool scale, done;
-    Vector3 from, to;
+    Vector3 from, to, at;
     float elapsed;
 
     public static Hashtable Hash(params object[] args)
@@ -55,7 +56,7 @@ public class iTween : MonoBehaviour
         var tween = target.AddComponent<iTween>();
         tween.args = args;
         tween.scale = scale;
-        tween.from = scale ? target.transform.localScale : target.transform.position;
+        tween.from = tween.at = scale ? target.transform.localScale : target.transform.position;
         tween.to = to;
     }
 
@@ -74,7 +75,8 @@ public class iTween : MonoBehaviour
         }
         else
         {
-            transform.position = value;
+            transform.position += value - at;
+            at = value;
         }
         if (elapsed >= time)
         {

@@ -16,6 +16,7 @@ namespace UnityEngine
             public MonoBehaviour Owner;
             public IEnumerator Body;
             public float Resume;
+            public int Frame;
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -26,6 +27,8 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly List<Routine> routines = new List<Routine>();
         static List<MonoBehaviour> building;
+        // The frame running, or the next one between frames: the host's input belongs to it.
+        static int frame;
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         static HashSet<Renderer> visible = new HashSet<Renderer>();
 
@@ -87,7 +90,7 @@ namespace UnityEngine
             Broadcast("Update");
             foreach (var routine in routines.ToList())
             {
-                if (routine.Resume <= Time.time)
+                if (routine.Resume <= Time.time && routine.Frame < frame)
                 {
                     Step(routine);
                 }
@@ -109,6 +112,7 @@ namespace UnityEngine
             {
                 Load(pendingLevel);
             }
+            frame++;
         }
 
         static void Broadcast(string method)
@@ -192,6 +196,7 @@ namespace UnityEngine
                 return;
             }
             routine.Resume = Time.time + ((routine.Body.Current as WaitForSeconds)?.seconds ?? 0);
+            routine.Frame = frame;
         }
 
         static IEnumerable<T> Enabled<T>() where T : Component =>
