@@ -33,12 +33,9 @@ public class BaseMonoBehaviour : MonoBehaviour
 
         if (GlobalData.ButtonAudioSource == null)
         {
+            // The prefab's DestroyOnLoad keeps it across scenes.
             GameObject buttonAudioSource = Instantiate(GlobalData.ResourceCache["Prefabs/buttonAudioSource"]) as GameObject;
-            if (buttonAudioSource != null)
-            {
-                DontDestroyOnLoad(buttonAudioSource);
-                GlobalData.ButtonAudioSource = new GameObjectWrapper(buttonAudioSource);
-            }
+            GlobalData.ButtonAudioSource = new GameObjectWrapper(buttonAudioSource);
         }
     }
 
