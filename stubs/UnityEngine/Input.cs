@@ -126,7 +126,7 @@ namespace UnityEngine
         // Only a zero direction is used here: the hit is a collider that holds the point.
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
         {
-            var hit = Player.Live().SelectMany(o => o.components).OfType<Collider2D>().FirstOrDefault(c => c.enabled && c.Contains(origin));
+            var hit = Player.Enabled<Collider2D>().FirstOrDefault(c => c.Contains(origin));
             return new RaycastHit2D { collider = hit, transform = hit?.transform };
         }
     }

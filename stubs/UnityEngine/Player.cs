@@ -75,8 +75,7 @@ namespace UnityEngine
             }
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours() =>
-            Live().SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.awoken && b.enabled && !b.destroyed).ToList();
+        static IEnumerable<MonoBehaviour> Behaviours() => Enabled<MonoBehaviour>().Where(b => b.awoken).ToList();
 
         public static void Frame(float dt)
         {
@@ -119,10 +118,7 @@ namespace UnityEngine
         {
             foreach (var behaviour in Behaviours())
             {
-                if (!behaviour.destroyed)
-                {
-                    Call(behaviour, method);
-                }
+                Call(behaviour, method);
             }
         }
 
@@ -199,13 +195,13 @@ namespace UnityEngine
             routine.Frame = frame;
         }
 
-        static IEnumerable<T> Enabled<T>() where T : Component =>
+        internal static List<T> Enabled<T>() where T : Component =>
             Live().SelectMany(o => o.components).OfType<T>().Where(c => !(c is Behaviour b) || b.enabled).ToList();
 
         // OnTriggerEnter2D goes to both objects in the frame two colliders start to overlap.
         static void Triggers()
         {
-            var colliders = Enabled<Collider2D>().ToList();
+            var colliders = Enabled<Collider2D>();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
