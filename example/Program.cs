@@ -29,7 +29,7 @@ public static class Program
         Player.Prefab("Prefabs/LeadboltController").AddComponent<LeadboltAdController>();
         var audioSource = Player.Prefab("Prefabs/buttonAudioSource");
         audioSource.AddComponent<AudioSource>();
-        audioSource.AddComponent<DestroyOnLoad>().destroyOnLoad = true;
+        audioSource.AddComponent<DestroyOnLoad>();
 
         Player.Scene("Splash", Splash);
         Player.Scene("Start", Start);

@@ -7,7 +7,7 @@ public class DestroyOnLoad : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
     {
-        if (this.destroyOnLoad)
+        if (!this.destroyOnLoad)
         {
             DontDestroyOnLoad(this.gameObject);
         }
