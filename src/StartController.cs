@@ -38,7 +38,7 @@ public class StartController : BaseMonoBehaviour
 
             AdUtils.leadboltAdController = brAdController;
             AdUtils.leadboltAdController.initAdWithSectionId(
-                Constants.LEADBOLT_ANDROID_BANNNER_AD_UNIT_ID,
+                Constants.LEADBOLT_ANDROID_BANNER_AD_UNIT_ID,
                 LeadboltAdController.TYPE_DISPLAY
             );
         }

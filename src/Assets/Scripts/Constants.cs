@@ -29,7 +29,7 @@ namespace Assets.Scripts
         public static string ANDROID_GOOGLE_PLAY_STORE_URL = "https://play.google.com/store/apps/details?id=com.example.iceclimb";
         public static string ITUNES_APP_STORE_URL = "https://itunes.apple.com/app/idYOUR_ITUNES_APP_ID";
 
-        public static string LEADBOLT_ANDROID_BANNNER_AD_UNIT_ID = "YOUR_LEADBOLT_ANDROID_AD_UNIT_ID";
+        public static string LEADBOLT_ANDROID_BANNER_AD_UNIT_ID = "YOUR_LEADBOLT_ANDROID_AD_UNIT_ID";
         public static string ADMOB_ANDROID_BANNER_AD_UNIT_ID = "YOUR_ADMOB_ANDROID_BANNER_AD_UNIT_ID";
         public static string ADMOB_IOS_BANNER_AD_UNIT_ID = "YOUR_ADMOB_IOS_BANNER_AD_UNIT_ID";
         /// <summary>

@@ -66,17 +66,17 @@ namespace Assets.Scripts.Models
             }
         }
 
-        private CircleCollider2D cirlceCollider2d;
+        private CircleCollider2D circleCollider2d;
 
         public CircleCollider2D CircleCollider2D
         {
             get
             {
-                if (cirlceCollider2d == null)
+                if (circleCollider2d == null)
                 {
-                    cirlceCollider2d = GameObject.GetComponent<CircleCollider2D>();
+                    circleCollider2d = GameObject.GetComponent<CircleCollider2D>();
                 }
-                return cirlceCollider2d;
+                return circleCollider2d;
             }
         }
         

@@ -35,7 +35,7 @@ namespace Assets.Scripts.Utils
             GUI.matrix = guiMatrix;
         }
 
-        public static bool CreateGUIButtonAdjecent(Transform gameObjectTransform, float width, float height, Vector3 offset, string text)
+        public static bool CreateGUIButtonAdjacent(Transform gameObjectTransform, float width, float height, Vector3 offset, string text)
         {
             var guiMatrix = GUI.matrix;
             Vector3 scale;
