@@ -1,7 +1,6 @@
 using AssemblyCSharp;
 using Assets.Scripts;
 using GooglePlayGames;
-using System;
 using UnityEngine;
 
 public class AchievementsButtonController : MonoBehaviour
@@ -15,14 +14,14 @@ public class AchievementsButtonController : MonoBehaviour
     {
         if (!Social.localUser.authenticated)
         {
-            Social.localUser.Authenticate(new Action<bool>((success) =>
+            Social.localUser.Authenticate((success) =>
             {
                 Debug.Log("Social authentication: " + success);
                 if (success)
                 {
                     this.ShowAchievements();
                 }
-            }));
+            });
         }
         else
         {

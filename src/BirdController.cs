@@ -55,7 +55,7 @@ public class BirdController : BaseMonoBehaviour
         }
 
         climber = GameObject.Find("climber_base");
-        climberController = climber.GetComponent("ClimberController") as ClimberController;
+        climberController = climber.GetComponent<ClimberController>();
         crowCaw = GlobalData.ResourceCache.GetAudioClip("Sounds/Caw");
 
         originalX = transform.position.x;
@@ -91,7 +91,7 @@ public class BirdController : BaseMonoBehaviour
                 if (trollHit > trollThreshold)
                 {                   
                     int trollIndex = UnityEngine.Random.Range(0, GlobalData.TrollMap.Count);
-                    this.troll = GlobalData.TrollMap.Values.ElementAt<Troll>(trollIndex);
+                    this.troll = GlobalData.TrollMap.Values.ElementAt(trollIndex);
 
                     if (this.troll.AudioClip != null)
                     {

@@ -89,8 +89,7 @@ public class ClimberController : BaseMonoBehaviour
     /// </summary>
     public void SetKinematic(bool kinematic)
     {
-        Rigidbody2D body = this.rigidbody2D;
-        body.isKinematic = rightLimbs.leg.rigidbody2D.isKinematic =
+        rigidbody2D.isKinematic = rightLimbs.leg.rigidbody2D.isKinematic =
             rightLimbs.arm.rigidbody2D.isKinematic =
             leftLimbs.leg.rigidbody2D.isKinematic =
             leftLimbs.arm.rigidbody2D.isKinematic =

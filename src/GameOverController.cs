@@ -6,6 +6,7 @@
  * and ads appear only when that tween ends. OnGUI redraws the last and best scores beside the
  * panel every GUI event, so the labels follow it while it falls.
  */
+using Assets.Scripts.Models;
 using Assets.Scripts.Utils;
 using AssemblyCSharp;
 using System.Collections;
@@ -27,7 +28,7 @@ public class GameOverController : BaseMonoBehaviour
     /// <summary>
     /// Valid only after Awake has cached "gameover".
     /// </summary>
-    private Assets.Scripts.Models.GameObjectWrapper GameOver
+    private GameObjectWrapper GameOver
     {
         get { return base.ObjectCache["gameover"]; }
     }
@@ -133,7 +134,7 @@ public class GameOverController : BaseMonoBehaviour
     void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
-            this.ChangeLevel("Start", 0f, null);
+            this.ChangeLevel("Start");
     }
 
     private IEnumerator LoadMenu()

@@ -1,7 +1,6 @@
 using AssemblyCSharp;
 using Assets.Scripts;
 using GooglePlayGames;
-using System;
 using UnityEngine;
 
 public class LeaderboardButtonController : MonoBehaviour
@@ -15,21 +14,21 @@ public class LeaderboardButtonController : MonoBehaviour
     {
         if (!Social.localUser.authenticated)
         {
-            Social.localUser.Authenticate(new Action<bool>((success) =>
+            Social.localUser.Authenticate((success) =>
             {
                 Debug.Log("Social authentication: " + success);
                 if (success)
                 {
-                    Social.ReportScore(GlobalData.HighScore, Constants.LEADERBOARD_ID, new Action<bool>(suc =>
+                    Social.ReportScore(GlobalData.HighScore, Constants.LEADERBOARD_ID, suc =>
                     {
                         Debug.Log("Report Score: " + suc);
                         if (suc)
                         {
                             this.ShowLeaderBoard();
                         }
-                    }));
+                    });
                 }
-            }));
+            });
         }
         else
         {

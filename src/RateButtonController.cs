@@ -6,7 +6,6 @@ public class RateButtonController : URLButtonController
 {
     void Awake()
     {
-        string url = Constants.ANDROID_PLAY_STORE_URL;
-        this.Url = url;
+        this.Url = Constants.ANDROID_PLAY_STORE_URL;
     }
 }

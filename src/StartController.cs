@@ -34,9 +34,7 @@ public class StartController : BaseMonoBehaviour
         {
             var leadboltPrefab = GlobalData.ResourceCache["Prefabs/LeadboltController"] as GameObject;
             var leadboltController = Instantiate(leadboltPrefab, transform.position, transform.rotation) as GameObject;
-            var brAdController = leadboltController.GetComponent<LeadboltAdController>();
-
-            AdUtils.leadboltAdController = brAdController;
+            AdUtils.leadboltAdController = leadboltController.GetComponent<LeadboltAdController>();
             AdUtils.leadboltAdController.initAdWithSectionId(
                 Constants.LEADBOLT_ANDROID_BANNER_AD_UNIT_ID,
                 LeadboltAdController.TYPE_DISPLAY

@@ -107,14 +107,13 @@ public class TutorialController : MonoBehaviour
 
     public void CompleteTutorial()
     {
-        bool value;
-        this.Completed = value = true;
-        this.Flicked = value;
+        this.Completed = true;
+        this.Flicked = true;
 
         this.textOffset.y += 0.1f;
         UpdateText(new TextUpdateEvent("Good luck!", "StartSlideUp"));
 
-        this.flickRightGesture.SpriteRenderer.enabled = value = false;
+        this.flickRightGesture.SpriteRenderer.enabled = false;
         this.flickLeftGesture.SpriteRenderer.enabled = this.overlay.SpriteRenderer.enabled = false;
     }
 

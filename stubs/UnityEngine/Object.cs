@@ -105,7 +105,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -144,7 +143,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => go.GetComponent<T>();
 
-        public Component GetComponent(string type) => go.GetComponent(type);
     }
 
     public class Behaviour : Component
