@@ -125,8 +125,8 @@ public class BirdController : BaseMonoBehaviour
             newPos.y = climber.transform.position.y + heightAboveClimber;
             transform.position = newPos;
         
-            iTween.MoveTo(base.gameObject, iTween.Hash("position", climber.transform.position, "time", attackTime, "easeType", iTween.EaseType.linear,
-                "oncomplete", "UpdateTransitionInfo", "oncompletetarget", base.gameObject));
+            iTween.MoveTo(gameObject, iTween.Hash("position", climber.transform.position, "time", attackTime, "easeType", iTween.EaseType.linear,
+                "oncomplete", "UpdateTransitionInfo", "oncompletetarget", gameObject));
         }
     }
 
@@ -168,8 +168,8 @@ public class BirdController : BaseMonoBehaviour
             this.attacking = false;
 
             animator.runtimeAnimatorController = this.flyAwayAnimationController;
-            iTween.MoveTo(base.gameObject, iTween.Hash("x", this.originalX, "time", FLY_AWAY_TIME, "easeType", iTween.EaseType.linear,
-                "oncomplete", "StartAttack", "oncompletetarget", base.gameObject, "oncompleteparams", attackDelay));
+            iTween.MoveTo(gameObject, iTween.Hash("x", this.originalX, "time", FLY_AWAY_TIME, "easeType", iTween.EaseType.linear,
+                "oncomplete", "StartAttack", "oncompletetarget", gameObject, "oncompleteparams", attackDelay));
 
             if (this.tutorialController != null && !this.tutorialController.Flicked)
             {

@@ -30,17 +30,17 @@ public class GameOverController : BaseMonoBehaviour
     /// </summary>
     private GameObjectWrapper GameOver
     {
-        get { return base.ObjectCache["gameover"]; }
+        get { return ObjectCache["gameover"]; }
     }
 
     #endregion
 
     void Awake()
     {
-        base.Init();
+        Init();
         // Caching must come before every ObjectCache lookup below, and these names are the keys
         // those lookups use.
-        base.ObjectCache.Cache("bg", "bg1", "crow_left", "crow_right", "scorebox", "gameover", "new_badge");
+        ObjectCache.Cache("bg", "bg1", "crow_left", "crow_right", "scorebox", "gameover", "new_badge");
         //curtain
         var pos = this.transform.position;
         // Starts seven units above the camera so LoadMenu can drop the panel into view.
@@ -54,12 +54,12 @@ public class GameOverController : BaseMonoBehaviour
             var transBg = GlobalData.TransitionBucket["bg"];
             if (transBg != null)
             {
-                base.ObjectCache["bg"].Transform.position = transBg.Position;
+                ObjectCache["bg"].Transform.position = transBg.Position;
             }
             var transBg1 = GlobalData.TransitionBucket["bg1"];
             if (transBg1 != null)
             {
-                base.ObjectCache["bg1"].Transform.position = transBg1.Position;
+                ObjectCache["bg1"].Transform.position = transBg1.Position;
             }
             var transMainCam = GlobalData.TransitionBucket["Main Camera"];
             if (transMainCam != null)
@@ -69,23 +69,23 @@ public class GameOverController : BaseMonoBehaviour
             var transCrowLeft = GlobalData.TransitionBucket["crow_left"];
             if (transCrowLeft != null)
             {
-                base.ObjectCache["crow_left"].Transform.position = transCrowLeft.Position;
+                ObjectCache["crow_left"].Transform.position = transCrowLeft.Position;
                 // If the animator was off when play ended, the saved sprite is shown and the
                 // animator stays off so it cannot replace that frame.
                 if (!transCrowLeft.IsAnimatorEnabled)
                 {
-                    base.ObjectCache["crow_left"].SpriteRenderer.sprite = GlobalData.TrollResourceCache.GetSprite(transCrowLeft.SpriteName);
-                    base.ObjectCache["crow_left"].Animator.enabled = false;
+                    ObjectCache["crow_left"].SpriteRenderer.sprite = GlobalData.TrollResourceCache.GetSprite(transCrowLeft.SpriteName);
+                    ObjectCache["crow_left"].Animator.enabled = false;
                 }
             }
             var transCrowRight = GlobalData.TransitionBucket["crow_right"];
             if (transCrowRight != null)
             {
-                base.ObjectCache["crow_right"].Transform.position = transCrowRight.Position;
+                ObjectCache["crow_right"].Transform.position = transCrowRight.Position;
                 if (!transCrowRight.IsAnimatorEnabled)
                 {
-                    base.ObjectCache["crow_right"].SpriteRenderer.sprite = GlobalData.TrollResourceCache.GetSprite(transCrowRight.SpriteName);
-                    base.ObjectCache["crow_right"].Animator.enabled = false;
+                    ObjectCache["crow_right"].SpriteRenderer.sprite = GlobalData.TrollResourceCache.GetSprite(transCrowRight.SpriteName);
+                    ObjectCache["crow_right"].Animator.enabled = false;
                 }
             }
 
@@ -94,7 +94,7 @@ public class GameOverController : BaseMonoBehaviour
 
         if (GlobalData.NewHighScore)
         {
-            base.ObjectCache["new_badge"].SpriteRenderer.enabled = true;
+            ObjectCache["new_badge"].SpriteRenderer.enabled = true;
             // Cleared right after showing the badge, so it appears only for the round that set the
             // record.
             GlobalData.NewHighScore = false;
@@ -104,7 +104,7 @@ public class GameOverController : BaseMonoBehaviour
         // skipped.
         foreach (var lastAttacker in GlobalData.LastAttackers)
         {
-            var attacker = base.ObjectCache[lastAttacker.Name];
+            var attacker = ObjectCache[lastAttacker.Name];
             if (attacker != null)
             {
                 if (attacker.Transform.position.x != 0)

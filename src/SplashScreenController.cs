@@ -22,7 +22,7 @@ public class SplashScreenController : MonoBehaviour
         parameters.Add("originalScale", originalScale);
 
         iTween.ScaleTo(gObject, iTween.Hash("scale", expandScale, "oncomplete", "Restore", 
-            "oncompleteparams", parameters, "onCompleteTarget", base.gameObject, 
+            "oncompleteparams", parameters, "onCompleteTarget", gameObject, 
             "easeType", iTween.EaseType.easeInElastic, "time", 1));
     }
 
@@ -32,7 +32,7 @@ public class SplashScreenController : MonoBehaviour
         Vector3 originalScale = (Vector3) parameters["originalScale"];
 
         iTween.ScaleTo(gObject, iTween.Hash("scale", originalScale, "oncomplete", "EndAnimation", 
-            "onCompleteTarget", base.gameObject, "easeType", iTween.EaseType.linear, "time", 0.6));
+            "onCompleteTarget", gameObject, "easeType", iTween.EaseType.linear, "time", 0.6));
     }
 
     private void EndAnimation()

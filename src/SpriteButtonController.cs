@@ -21,11 +21,11 @@ public class SpriteButtonController : MonoBehaviour
 
     private void BobDown(string actionMethod = "")
     {
-        iTween.MoveBy(base.gameObject, iTween.Hash("y", -0.05f, "oncomplete", actionMethod, "easeType", iTween.EaseType.linear, "time", 0.03));
+        iTween.MoveBy(gameObject, iTween.Hash("y", -0.05f, "oncomplete", actionMethod, "easeType", iTween.EaseType.linear, "time", 0.03));
     }
 
     private void BobUp()
     {
-        iTween.MoveBy(base.gameObject, iTween.Hash("y", 0.05f, "easeType", iTween.EaseType.linear, "time", 0.03));
+        iTween.MoveBy(gameObject, iTween.Hash("y", 0.05f, "easeType", iTween.EaseType.linear, "time", 0.03));
     }
 }

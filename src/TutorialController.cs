@@ -88,16 +88,16 @@ public class TutorialController : MonoBehaviour
 
     private void UpdateText(TextUpdateEvent textUpdateEvent)
     {
-        iTween.MoveBy(base.gameObject, iTween.Hash("y", this.slideBy, "time", this.slideSpeed, "easeType", iTween.EaseType.linear,
-                "oncomplete", "SlideDown", "oncompletetarget", base.gameObject, "oncompleteparams", textUpdateEvent));
+        iTween.MoveBy(gameObject, iTween.Hash("y", this.slideBy, "time", this.slideSpeed, "easeType", iTween.EaseType.linear,
+                "oncomplete", "SlideDown", "oncompletetarget", gameObject, "oncompleteparams", textUpdateEvent));
     }
 
     private void SlideDown(TextUpdateEvent textUpdateEvent)
     {
         this.Text = textUpdateEvent.Text;
 
-        iTween.MoveBy(base.gameObject, iTween.Hash("y", -this.slideBy, "time", this.slideSpeed, "easeType", iTween.EaseType.linear,
-                "oncomplete", textUpdateEvent.OnCompleteMethodName, "oncompletetarget", base.gameObject));
+        iTween.MoveBy(gameObject, iTween.Hash("y", -this.slideBy, "time", this.slideSpeed, "easeType", iTween.EaseType.linear,
+                "oncomplete", textUpdateEvent.OnCompleteMethodName, "oncompletetarget", gameObject));
     }
 
     private void ShowFlickGestures()
@@ -125,6 +125,6 @@ public class TutorialController : MonoBehaviour
     private IEnumerator SlideUp()
     {
         yield return new WaitForSeconds(2f);
-        iTween.MoveBy(base.gameObject, iTween.Hash("y", this.slideBy, "time", this.slideSpeed, "easeType", iTween.EaseType.linear));
+        iTween.MoveBy(gameObject, iTween.Hash("y", this.slideBy, "time", this.slideSpeed, "easeType", iTween.EaseType.linear));
     }
 }
